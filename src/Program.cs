@@ -64,7 +64,7 @@ namespace DeleteWebCache
             {
                 // Relative path, resolved against the current working directory, not the
                 // executable's folder.
-                string dir = @"emailclient\webcache\";
+                string dir = @"emailclient/webcache/";
                 
                 DeleteRecursivelySkippingErrors(dir);
                 // Printed even when the folder was missing or items were skipped.
