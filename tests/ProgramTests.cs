@@ -23,17 +23,10 @@ namespace DeleteWebCache.Tests
             }
         }
 
-        static string NewFolder()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
-            return dir;
-        }
-
         [Fact]
         public void EmptiesCacheButKeepsIt()
         {
-            string work = NewFolder();
+            string work = Directory.CreateTempSubdirectory().FullName;
             string cache = Path.Combine(work, "emailclient", "webcache");
             Directory.CreateDirectory(Path.Combine(cache, "a", "b"));
             File.WriteAllText(Path.Combine(cache, "page.html"), "x");
@@ -53,7 +46,7 @@ namespace DeleteWebCache.Tests
         [Fact]
         public void ReportsMissingCache()
         {
-            string output = Run(NewFolder());
+            string output = Run(Directory.CreateTempSubdirectory().FullName);
 
             Assert.Equal("Directory not found: emailclient/webcache/" + Environment.NewLine
                 + "Cleanup completed." + Environment.NewLine, output);
